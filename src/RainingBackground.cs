@@ -1,0 +1,21 @@
+using UnityEngine;
+
+    public class RainingBackground : MonoBehaviour {
+    	public GameObject rainPrefab;
+    	private int rainIndex = 0;
+    	public int maxRain = 20;
+    	// Use this for initialization
+    	void Start () {
+    		InvokeRepeating("generateRain", 0f, 0.4f);
+    	}
+    	void generateRain() {
+    		// The <= spawns maxRain + 1 drops, 21 by default, one every 0.4s. After that the
+    		// repeat is cancelled.
+    		if (rainIndex <= maxRain) {
+    			Instantiate(rainPrefab);
+    			rainIndex++;
+    		} else {
+    			CancelInvoke("generateRain");
+    		}
+    	}
+    }
