@@ -9,9 +9,9 @@ using UnityEngine;
     		InvokeRepeating("generateRain", 0f, 0.4f);
     	}
     	void generateRain() {
-    		// The <= spawns maxRain + 1 drops, 21 by default, one every 0.4s. After that the
-    		// repeat is cancelled.
-    		if (rainIndex <= maxRain) {
+    		// Spawns maxRain drops, 20 by default, one every 0.4s. After that the repeat is
+    		// cancelled.
+    		if (rainIndex < maxRain) {
     			Instantiate(rainPrefab);
     			rainIndex++;
     		} else {

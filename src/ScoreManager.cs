@@ -58,6 +58,8 @@ public class ScoreManager : MonoBehaviour {
 		_hitAnim = hitSignal.GetComponent<Animator>();
 		_comboAnim = comboSignal.GetComponent<Animator>();
 
+		InvokeRepeating("_calculateMeter", 1f, 1f);
+
         _coinMultiple = Config.getCoinMultiple();
 
 		if (Config.getVIP() > 0) {
@@ -82,7 +84,7 @@ public class ScoreManager : MonoBehaviour {
 	/// <summary>
 	/// numOfFire counts shots. More hits from the same shot raise the combo, so the combo counts
 	/// enemies one shot hits. A hit from the next shot keeps the hit streak with combo 1. A gap of
-	/// two or more shots restarts at 1 hit and combo 0.
+	/// two or more shots restarts at 1 hit and combo 1.
 	/// </summary>
 	public int getHit() {
 		if (numOfFire == _lastHit) {
@@ -95,7 +97,7 @@ public class ScoreManager : MonoBehaviour {
 			_lastHit = numOfFire;
 		} else {
 			_numOfHit = 1;
-			_numOfCombo = 0;
+			_numOfCombo = 1;
 			_lastHit = numOfFire;
 			// Different fire times
 			// Lose Combo!

@@ -98,15 +98,14 @@ namespace CoreLib{
 	/// <param name="_reparent">Optional argument, which determines if the first transform shall be reparented under the second.</param>
 	public static void Set(this Transform _ltrans, Transform _rtrans, bool _reparent = false)
 	{
+		if (_reparent)
+		{
+			// Setting parent keeps the world pose, so it comes before the local values are copied.
+			_ltrans.parent = _rtrans.parent;
+		}
 		_ltrans.localPosition = _rtrans.localPosition;
 		_ltrans.localRotation = _rtrans.localRotation;
 		_ltrans.localScale = _rtrans.localScale;
-		if (_reparent)
-		{
-			// Setting parent keeps the world pose, so the local values just copied are recomputed
-			// when the parents differ.
-			_ltrans.parent = _rtrans.parent;
-		}
 	}
 	
 	/// <summary>
