@@ -1,9 +1,42 @@
+using System;
 using CoreLib;
 using UnityEngine;
 using Xunit;
 
 public class LibraryTests
 {
+	[Fact]
+	public void HierarchyHelpersFindCopyAndDestroy()
+	{
+		var root = new GameObject("Root");
+		var arm = new GameObject("Arm");
+		arm.transform.parent = root.transform;
+		var hand = new GameObject("HandLeft");
+		hand.transform.parent = arm.transform;
+		hand.tag = "weapon";
+		root.tag = "weapon";
+
+		Assert.Same(hand, root.FindChild("Arm/Hand*", true));
+		Assert.Null(root.FindChild("Arm/Hand*"));
+		Assert.Equal(new[] { root, hand }, root.FindChildObjectsWithTag("weapon"));
+
+		GameObjectUtils.DestroyObject(root);
+		Assert.False(root == null);
+		Engine.RunFrame(0.02f);
+		Assert.True(root == null && hand == null);
+	}
+
+	[Fact]
+	public void MissingPathSegmentGivesNullAndAnEmptyTagThrows()
+	{
+		var root = new GameObject("Root");
+		new GameObject("Arm").transform.parent = root.transform;
+
+		Assert.Null(root.FindChild("Leg/Arm", true));
+		Assert.Null(root.FindChild("Arm/Hand*", true));
+		Assert.Throws<ArgumentException>(() => root.FindChildObjectsWithTag(""));
+	}
+
 	[Fact]
 	public void SetWithReparentKeepsTheCopiedLocalValues()
 	{

@@ -1,4 +1,6 @@
+using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Runs the game as the start does: its scenes, its commands and its frames.
@@ -22,9 +24,16 @@ static class Play
 			Program.Command(command);
 	}
 
+	public static string SceneName { get { return SceneManager.GetActiveScene().name; } }
+
+	public static GameObject Find(string name)
+	{
+		return GameObject.Find(name);
+	}
+
 	public static T Get<T>(string name)
 	{
-		return GameObject.Find(name).GetComponent<T>();
+		return Find(name).GetComponent<T>();
 	}
 
 	public static string Text(string name)
@@ -34,6 +43,14 @@ static class Play
 
 	public static bool Shown(string name)
 	{
-		return GameObject.Find(name) != null;
+		return Find(name) != null;
+	}
+
+	/// <summary>
+	/// The clips that the sound manager's sources play, music first.
+	/// </summary>
+	public static string Sounds()
+	{
+		return string.Join(" ", Find("SoundManager").GetComponents<AudioSource>().Where(s => s.isPlaying).Select(s => s.clip.name));
 	}
 }
