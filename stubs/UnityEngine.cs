@@ -243,7 +243,7 @@ namespace UnityEngine
 	/// </summary>
 	public static class Engine
 	{
-		public class Invocation
+		internal class Invocation
 		{
 			public string method;
 			public double at;
@@ -275,7 +275,7 @@ namespace UnityEngine
 			if (Time.timeScale > 0)
 			{
 				_each("FixedUpdate");
-				foreach (Rigidbody2D body in objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<Rigidbody2D>().ToList())
+				foreach (Rigidbody2D body in _running<Rigidbody2D>())
 				{
 					body.velocity = body.velocity * (1 / (1 + body.drag * Time.deltaTime));
 					body.transform.position = body.transform.position + (Vector3)(body.velocity * Time.deltaTime);
@@ -288,7 +288,7 @@ namespace UnityEngine
 			{
 				MonoBehaviour owner = null;
 				Invocation next = null;
-				foreach (MonoBehaviour b in _running())
+				foreach (MonoBehaviour b in _running<MonoBehaviour>())
 					foreach (Invocation i in b.invokes.Where(i => i.at <= time && (next == null || i.at < next.at)))
 					{
 						owner = b;
@@ -321,14 +321,17 @@ namespace UnityEngine
 			}
 		}
 
-		private static List<MonoBehaviour> _running()
+		private static List<T> _running<T>()
 		{
-			return objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
+			return objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().ToList();
 		}
 
+		/// <summary>
+		/// Start runs once, and FixedUpdate and Update only after it.
+		/// </summary>
 		private static void _each(string method)
 		{
-			foreach (MonoBehaviour b in _running())
+			foreach (MonoBehaviour b in _running<MonoBehaviour>())
 				if (!b.destroyed && b.gameObject.activeInHierarchy && b.started == (method != "Start"))
 				{
 					b.started |= method == "Start";
@@ -440,7 +443,7 @@ namespace UnityEngine
 		{
 			var copy = new GameObject(g.name, g.transform is RectTransform ? new[] { typeof(RectTransform) } : Type.EmptyTypes);
 			copy.tag = g.tag;
-			copy.active = parent is null ? false : g.active;
+			copy.active = parent != null && g.active;
 			copy.transform.localPosition = g.transform.localPosition;
 			copy.transform.localRotation = g.transform.localRotation;
 			copy.transform.localScale = g.transform.localScale;
