@@ -29,21 +29,17 @@ public class GameTests
 	[Fact]
 	public void EachBulletIsRemovedOnlyByItsOwnMarker()
 	{
-		Play.Scene("Game");
-		Play.Find("EndOfWeapon").tag = "end_of_weapon2";
-		Play.Do("touch Bullet EndOfWeapon");
-		Assert.True(Play.Shown("Bullet"));
-		Play.Find("EndOfWeapon").tag = "end_of_weapon";
-		Play.Do("touch Bullet EndOfWeapon");
-		Assert.False(Play.Shown("Bullet"));
-
-		Play.Scene("Game");
-		Play.Find("Bullet").tag = "ninja_weapon_skill4";
-		Play.Do("touch Bullet EndOfWeapon");
-		Assert.True(Play.Shown("Bullet"));
-		Play.Find("EndOfWeapon").tag = "end_of_weapon2";
-		Play.Do("touch Bullet EndOfWeapon");
-		Assert.False(Play.Shown("Bullet"));
+		foreach (var (bullet, own, other) in new[] { ("ninja_weapon_hand", "end_of_weapon", "end_of_weapon2"), ("ninja_weapon_skill4", "end_of_weapon2", "end_of_weapon") })
+		{
+			Play.Scene("Game");
+			Play.Find("Bullet").tag = bullet;
+			Play.Find("EndOfWeapon").tag = other;
+			Play.Do("touch Bullet EndOfWeapon");
+			Assert.True(Play.Shown("Bullet"));
+			Play.Find("EndOfWeapon").tag = own;
+			Play.Do("touch Bullet EndOfWeapon");
+			Assert.False(Play.Shown("Bullet"));
+		}
 	}
 
 	[Fact]
