@@ -130,7 +130,8 @@ public static class Scenes
 	}
 
 	/// <summary>
-	/// Every clip is named after its field; a list gets three.
+	/// Every clip is named after its field; a list gets three. Each source of its own is a child
+	/// object of that name, holding a clip of that name.
 	/// </summary>
 	private static void sound()
 	{
@@ -141,6 +142,12 @@ public static class Scenes
 				f.SetValue(sound, new AudioClip { name = f.Name });
 			else if (f.FieldType == typeof(AudioClip[]))
 				f.SetValue(sound, Enumerable.Range(0, 3).Select(i => new AudioClip { name = f.Name + i }).ToArray());
+			else if (f.FieldType == typeof(AudioSource))
+			{
+				var source = add<AudioSource>(f.Name, sound.gameObject);
+				source.clip = new AudioClip { name = f.Name };
+				f.SetValue(sound, source);
+			}
 		}
 	}
 

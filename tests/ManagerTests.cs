@@ -31,6 +31,9 @@ public class ManagerTests
 
 		Play.Do("click SoundManager setSoundOn 0", "click SoundManager playTouch", "click SoundManager setSoundOn 1", "click SoundManager playDragonRecall");
 		Assert.Equal("heroHu coinSound dragonRecall landSound arrow", Play.Sounds());
+
+		Play.Do("click SoundManager playWalk");
+		Assert.True(Play.Get<AudioSource>("soundStepSource").isPlaying);
 	}
 
 	[Fact]
