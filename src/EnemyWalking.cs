@@ -95,9 +95,9 @@ public class EnemyWalking : Enemy
     protected void _checkStopWalking( )
     {
         float _distance = this._getDistanceFromPlayer();
-        // Stops once within 1.5 units, a wider band than the 1-unit walk threshold, so walking
-        // ends before reaching the player.
-        if (Mathf.Abs(_distance) < 1.5f)
+        // Stops a walk once within 1.5 units, a wider band than the 1-unit walk threshold, so
+        // walking ends before reaching the player; a standing enemy's attack is left to play.
+        if (_moving != MovingDirection.PAUSE && Mathf.Abs(_distance) < 1.5f)
         {
             this.stopWalking();
         }

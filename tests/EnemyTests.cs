@@ -16,6 +16,9 @@ public class EnemyTests
 		Assert.Equal(-1, enemy.transform.localScale.x);
 		Assert.Contains("attack0", anim.triggers);
 		Assert.Contains("EnemyAttack", Play.Sounds());
+		anim.state = "attack0";
+		Play.Do("wait 0.1");
+		Assert.Equal("attack0", anim.state);
 
 		enemy.GetComponent<EnemyWalking>().aheadAttackDistance = 5;
 		enemy.transform.localScale = new Vector3(1, 1, 1);
