@@ -109,8 +109,6 @@ public class EnemyWalking : Enemy
     /// </summary>
     protected AIAction _getRandomNextAIAction()
 	{
-		int tmpRand = Random.Range (0, 3);
-
 		AIAction _random = _currentAI;
 		while (_random == _currentAI) {
 			_random = (AIAction)Random.Range (0, 3);
