@@ -81,8 +81,7 @@ public class PowerManager : MonoBehaviour {
             bossHealthUI.SetActive(true);
         }
         bossLifeTxt.text = bhealth.ToString() + " / " + maxbHealth.ToString();
-        float newLifePercent = (float)-bossLifePercent;
-        bossHealthLine.transform.localScale = new Vector3(newLifePercent, 1, 1);
+        bossHealthLine.transform.localScale = new Vector3(-bossLifePercent, 1, 1);
     }
 
     public static PowerManager getInstance() {
@@ -169,7 +168,7 @@ public class PowerManager : MonoBehaviour {
     }
 
     public void updateUILife() {
-        float progress = (float)currentLife/(float)maxLife;
+        float progress = (float)currentLife/maxLife;
         lifeLine.transform.localScale = new Vector3(progress, 1, 1);   
 
         lifeTxt.text = currentLife.ToString() + " / " + maxLife.ToString();
@@ -179,7 +178,7 @@ public class PowerManager : MonoBehaviour {
     /// Every power change goes through here, which keeps skill-button visibility in step.
     /// </summary>
     public void updateUIPower() {
-        float progress = (float)currentPower/(float)maxPower;
+        float progress = (float)currentPower/maxPower;
         powerLine.transform.localScale = new Vector3(progress, 1, 1);
 
         powerTxt.text = currentPower.ToString() + " / " + maxPower.ToString();

@@ -86,8 +86,7 @@ public class StageButton : MonoBehaviour
 
     public void setBoss()
     {
-        var newScale = new Vector3(1.5f, 1.5f, 1f);
-        transform.localScale = newScale;
+        transform.localScale = new Vector3(1.5f, 1.5f, 1f);
         bossImg.SetActive(true);
 
         // Unlocked boss stages show the full-colour icon in place of the number.

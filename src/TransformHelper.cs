@@ -75,7 +75,6 @@ public class TransformHelper : MonoBehaviour {
         powerUpEffect.SetActive(true);
         powerUpEffect.GetComponent<Renderer>().enabled = true;
 
-        ParticleSystem psPowerUp = powerUpEffect.GetComponent<ParticleSystem>();
-        psPowerUp.Play();
+        powerUpEffect.GetComponent<ParticleSystem>().Play();
     }
 }
