@@ -19,7 +19,7 @@ public class SoundManager : MonoBehaviour
     public AudioClip catchDiamond, touchSound, coinSound, kamehaStartSound;
     public AudioClip[] enemyDies, handhits, handstarts;
     public AudioClip heroDie, dragonRecall;
-    private int _eneyDieIndex = 0;
+    private int _enemyDieIndex = 0;
     public AudioClip[] bgMusics, bgBosses;
 
     public AudioSource soundStepSource, lightFireSource, explosionSound, flyBossSound;
@@ -273,10 +273,10 @@ public class SoundManager : MonoBehaviour
     {
         // Cycles through the first three clips as 1,2,0,1, so enemyDies needs at least three
         // entries.
-        _eneyDieIndex++;
-        if (_eneyDieIndex > 2)
-            _eneyDieIndex = 0;
-        _playSFX(enemyDies[_eneyDieIndex]);
+        _enemyDieIndex++;
+        if (_enemyDieIndex > 2)
+            _enemyDieIndex = 0;
+        _playSFX(enemyDies[_enemyDieIndex]);
     }
 
     public void playHeroHu()

@@ -33,14 +33,14 @@ public class StageButton : MonoBehaviour
 
     public void updateUI()
     {
-        int temLevel = Config.maxLevel;
+        int maxLevel = Config.maxLevel;
         // Stage 0 stays selectable whatever maxLevel holds.
         if (stageIndex == 0)
             setAvailable();
-        else if (stageIndex <= temLevel)
+        else if (stageIndex <= maxLevel)
             setAvailable();
 
-        if (stageIndex == temLevel)
+        if (stageIndex == maxLevel)
             setCurrent();
 
         if (isBoss)

@@ -24,10 +24,9 @@ public class StatisticManager : MonoBehaviour {
         set { SecurePlayerPrefs.SetInt("num_of_jumpapex", value); }
     }
 
-    public static int numOfShurienFire
+    public static int numOfShurikenFire
     {
-        // The key is spelled differently from the property. Renaming it would reset stored counts
-        // to 0.
+        // The key is shorter than the property name. Renaming it would reset stored counts to 0.
         get { return SecurePlayerPrefs.GetInt("num_of_shurikenf", 0); }
         set { SecurePlayerPrefs.SetInt("num_of_shurikenf", value); }
     }
